@@ -1,0 +1,11 @@
+using System;
+
+[Serializable]
+public enum CodeState {
+	one,
+	two,
+	three,
+	four,
+	five,
+	six,
+	seven}

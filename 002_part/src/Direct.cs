@@ -1,0 +1,10 @@
+using System;
+
+[Serializable]
+public enum Direct {
+	none,
+	Right,
+	Center,
+	Left,
+	Up,
+	Down}

@@ -1,0 +1,49 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class RedeemMessage : MonoBehaviour
+{
+	public UILocalize msg;
+
+	public UILabel msgValue;
+
+	public RedeemMessage()
+	{
+	}
+
+	/// <summary>
+	/// Parsing waits one frame so the label holds its text before it is split.
+	/// </summary>
+	public virtual System.Collections.IEnumerator Start()
+	{
+		yield return null;
+		ParseResult();
+	}
+
+	/// <summary>
+	/// The text must contain at least two '%' marks. For example, "A%B%C" becomes A + product + B +
+	/// phone + C; with fewer parts, array[2] is out of range.
+	/// </summary>
+	private void ParseResult()
+	{
+		string[] array = msgValue.text.Split(("%")[0]);
+		int i = 0;
+		while (i < array.Length) {
+			Debug.Log("result : " + array[i]);
+			i++;
+		}
+		string empty = null;
+		empty = array[0];
+		empty += GameState.GetInstance().productType;
+		empty += array[1];
+		empty += GameState.GetInstance().phoneNumber;
+		empty += array[2];
+		Debug.Log("result : " + empty);
+		msgValue.text = empty;
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,51 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class planeEffect : MonoBehaviour {
+	public bool finish;
+	public Vector3 startPos;
+
+	public new virtual System.Collections.IEnumerator Start() {
+		finish = false;
+		yield return new WaitForSeconds(1);
+		finish = true;
+		// startPos is captured once, after the first one-second wait. Every later disable returns
+		// here.
+		startPos = transform.localPosition;
+	}
+
+	public new virtual void OnEnable() {
+		finish = false;
+		StartCoroutine(BouncerPower());
+	}
+
+	public new virtual void Update() {
+		if (finish) {
+			// While finish is set, the object drifts 10 units per second left and 1 down.
+			float x = transform.position.x - Time.deltaTime * 10;
+			Vector3 _tmp0 = transform.position;
+			_tmp0.x = x;
+			transform.position = _tmp0;
+			float y = transform.position.y - Time.deltaTime * 1;
+			Vector3 _tmp1 = transform.position;
+			_tmp1.y = y;
+			transform.position = _tmp1;
+			StartCoroutine(disable());
+		}
+	}
+
+	public virtual System.Collections.IEnumerator disable() {
+		yield return new WaitForSeconds(2);
+		finish = false;
+		transform.localPosition = startPos;
+		// Deactivating stops this object's coroutines, and OnEnable restarts the 0.6-second wait.
+		gameObject.SetActive(false);
+	}
+
+	public virtual System.Collections.IEnumerator BouncerPower() {
+		finish = false;
+		yield return new WaitForSeconds(0.6f);
+		finish = true;
+	}
+}
