@@ -101,9 +101,8 @@ public class FadingInOut : MonoBehaviour
 			}
 			else
 			{
-				// Both directions lerp from black towards clear white, so a fade to black also
-				// gets lighter as time passes.
-				myCamera.backgroundColor = Color.Lerp(Color.black, new Color(1, 1, 1, 0), progress);
+				// The reverse of fadeFromBlack: from clear white towards black.
+				myCamera.backgroundColor = Color.Lerp(new Color(1, 1, 1, 0), Color.black, progress);
 			}
 		}
 	}

@@ -124,7 +124,7 @@ public class GameGui : MonoBehaviour {
 
     // EndOnce makes the end sequence start a single time, although the dead state is seen every
     // frame.
-    if(GameState.GetInstance().state == GameState.State.DEAD && EndOnce) {
+    if(GameState.GetInstance().state == GameState.State.DeathCooldown && EndOnce) {
       EndOnce = false;
       SetState(END);
       StartCoroutine(endPanelFunc());
@@ -329,10 +329,11 @@ public class GameGui : MonoBehaviour {
     Destroy(currentPanel);
     NotificationCenter.DefaultCenter().PostNotification(this, "unMuteGameMusic");
     SetState(PLAYING);
-    GameState.GetInstance().state = GameState.State.PLAYING;
+    GameState.GetInstance().state = GameState.State.Startgame;
   }
 
   public void GameRestart() {
+    Time.timeScale = 1;
     Application.LoadLevel("scene");
   }
 }

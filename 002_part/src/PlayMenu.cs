@@ -191,9 +191,9 @@ public class PlayMenu : MonoBehaviour
 
 	public virtual void GoToRedeemMenu()
 	{
-		// A number is accepted only when it is longer than 3 characters, which rejects the "----"
-		// placeholder (4 characters would pass).
-		if (currentPhoneNumber.text.Length > 3) {
+		// A number is accepted only when it is longer than 3 characters and is not the "----"
+		// placeholder.
+		if (currentPhoneNumber.text != "----" && currentPhoneNumber.text.Length > 3) {
 			GameState.GetInstance().phoneNumber = currentPhoneNumber.text;
 			SetState(REDEEM);
 		}

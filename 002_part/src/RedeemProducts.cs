@@ -198,13 +198,13 @@ public class RedeemProducts : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// The local counts are copied to GameState before saving, because savePickups persists
+	/// The local counts are copied to GameState before saving, because savePickUps persists
 	/// GameState's values.
 	/// </summary>
 	public void savePickupsData(){
 		GameState.GetInstance().BasePickUpWhite = pickupWhiteValue;
 		GameState.GetInstance().BasePickUpBrown = pickupBrownValue;
-		GameState.GetInstance().savePickups();
+		GameState.GetInstance().savePickUps();
 		
 	}
 	

@@ -112,11 +112,11 @@ public class UpgradeMenu : MonoBehaviour
 		chancePowerUpsValue =  redChance.fillAmount;
 		durationPowerUpsValue= redDuration.fillAmount;
 		
-		// The cast truncates, so float drift from repeated 0.01 steps can store one point less,
-		// e.g. 0.4999 becomes 49.
-		GameState.GetInstance().EngineEfficiency = (int)(engineEfficiencyValue*100);
-		GameState.GetInstance().chancePowerUps = (int)(chancePowerUpsValue*100);
-		GameState.GetInstance().durationPowerUps = (int)(durationPowerUpsValue*100);
+		// Rounded to the nearest point, so float drift from repeated 0.01 steps (e.g. 0.4999) still
+		// stores 50.
+		GameState.GetInstance().EngineEfficiency = Mathf.RoundToInt(engineEfficiencyValue*100);
+		GameState.GetInstance().chancePowerUps = Mathf.RoundToInt(chancePowerUpsValue*100);
+		GameState.GetInstance().durationPowerUps = Mathf.RoundToInt(durationPowerUpsValue*100);
 		
 		//save all
 		GameState.GetInstance().saveUpgrade();
