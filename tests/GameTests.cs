@@ -62,6 +62,9 @@ public class GameTests
 		Do("wait 1", "touch 0.2");
 		Assert.Null(Obj("tutorialLayer"));
 		Assert.Equal(1, Time.timeScale);
+		Do("hit Stop", "click GameResume");
+		Assert.Null(Obj("tutorialLayer"));
+		Assert.Equal(1, Time.timeScale);
 		Do("hit Obstacle", "wait 2.5");
 		Assert.Equal(GameState.State.WaitInput, State.state);
 		Do("key Space");
@@ -117,6 +120,8 @@ public class GameTests
 		Assert.True(Obj("PausePanel(Clone)"));
 		Do("click Tutorial");
 		Assert.True(Obj("PauseTutorial"));
+		Do("click ResumeTutorial");
+		Assert.Null(Obj("PauseTutorial"));
 		Do("click GameUnpause");
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(Music.mute);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Space, Escape }
+	public enum KeyCode { Space, Escape }
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 

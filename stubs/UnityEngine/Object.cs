@@ -64,8 +64,6 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public GameObject() : this("New Game Object") { }
-
 		public bool activeSelf { get { return activeFlag; } }
 		public bool activeInHierarchy { get { return activeFlag && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
