@@ -11,9 +11,11 @@ public class GameTests
 	{
 		PlaneMovement plane = Fly();
 		Assert.Equal(GameState.State.Startgame, State.state);
+		Assert.True(plane.planeEffect.activeSelf);
 		float y = plane.transform.position.y;
 		Do("touch 1");
 		Assert.True(plane.transform.position.y > y);
+		Assert.False(plane.planeEffect.activeSelf);
 		Assert.InRange(State.Power, 88, 92);
 		Assert.True(State.Distance > 0);
 		Do("touch 5");
