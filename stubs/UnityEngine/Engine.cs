@@ -58,7 +58,7 @@ namespace UnityEngine
 			nextLevel = null; nextAsync = null; Quitting = false;
 			Time.time = Time.realtimeSinceStartup = Time.deltaTime = 0; Time.timeScale = 1; fixedTime = 0;
 			Application.loadedLevelName = null;
-			Input.Clear(); Input.Touch(null); Input.NextFrame();
+			Input.Reset();
 		}
 
 		/// <summary>The objects at the top of the hierarchy, for the host's listing.</summary>

@@ -52,5 +52,7 @@ namespace UnityEngine
 		}
 
 		internal static void Clear() { keys.Clear(); click = false; }
+
+		internal static void Reset() { Clear(); held = null; current = new Touch[0]; }
 	}
 }
