@@ -53,7 +53,7 @@ namespace UnityEngine
 		/// <summary>Destroys every object and clears time and input, as a fresh start of the program.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject g in objects.Where(g => g.transform.parent == null).ToList()) DestroyNow(g);
+			foreach (GameObject g in Roots()) DestroyNow(g);
 			objects.Clear(); doomed.Clear(); routines.Clear();
 			nextLevel = null; nextAsync = null; Quitting = false;
 			Time.time = Time.realtimeSinceStartup = Time.deltaTime = 0; Time.timeScale = 1; fixedTime = 0;
@@ -81,12 +81,12 @@ namespace UnityEngine
 			string level = nextLevel;
 			AsyncOperation async = nextAsync;
 			nextLevel = null; nextAsync = null;
-			foreach (GameObject g in objects.Where(g => g.transform.parent == null && !g.kept).ToList()) DestroyNow(g);
+			foreach (GameObject g in Roots().Where(g => !g.kept)) DestroyNow(g);
 			building = true;
 			Levels[level]();
 			building = false;
 			Application.loadedLevelName = level;
-			foreach (GameObject g in objects.ToList()) foreach (Component c in g.components.ToList()) Sync(c);
+			foreach (GameObject g in Roots()) SyncTree(g);
 			if (async != null) { async.progress = 1; async.isDone = true; }
 			int index = Levels.Keys.ToList().IndexOf(level);
 			foreach (Behaviour b in Live()) if (b.live) Call(b, "OnLevelWasLoaded", index, true);
@@ -99,15 +99,20 @@ namespace UnityEngine
 			if (building || b == null || c.destroyed || c.gameObject == null) return;
 			bool active = c.gameObject.activeInHierarchy;
 			if (active && !b.awoken) { b.awoken = true; Call(b, "Awake", null, false); }
-			bool shouldLive = active && b.isEnabled && !b.destroyed;
+			bool shouldLive = active && b.isEnabled;
 			if (shouldLive && !b.live) { b.live = true; Call(b, "OnEnable", null, false); }
 			else if (!shouldLive && b.live) { b.live = false; Call(b, "OnDisable", null, false); }
-			if (!c.gameObject.activeInHierarchy) StopCoroutines(b);
+			if (!active) StopCoroutines(b);
 		}
 
 		internal static void Change(GameObject root, Action change)
 		{
 			change();
+			SyncTree(root);
+		}
+
+		static void SyncTree(GameObject root)
+		{
 			foreach (GameObject g in root.Tree().ToList())
 				foreach (Component c in g.components.ToList()) Sync(c);
 		}
@@ -147,7 +152,7 @@ namespace UnityEngine
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						f.SetValue(pair.Value, Remap(f.GetValue(pair.Key), map));
 			building = wasBuilding;
-			Change(copy, () => { });
+			SyncTree(copy);
 			return map[original];
 		}
 
