@@ -9,13 +9,18 @@ public class GameTests
 	[Fact]
 	public void ALaunchThenAHeldTouchClimbsWhilePowerFallsAndDistanceGrows()
 	{
-		PlaneMovement plane = Fly();
+		Begin("scene");
+		State.condTutorial = false;
+		PlaneMovement plane = Object.FindObjectOfType(typeof(PlaneMovement)) as PlaneMovement;
+		Vector3 effectAt = plane.planeEffect.transform.localPosition;
+		Do("wait 0.5", "key Space", "wait 2");
 		Assert.Equal(GameState.State.Startgame, State.state);
 		Assert.True(plane.planeEffect.activeSelf);
 		float y = plane.transform.position.y;
 		Do("touch 1");
 		Assert.True(plane.transform.position.y > y);
 		Assert.False(plane.planeEffect.activeSelf);
+		Assert.Equal(effectAt, plane.planeEffect.transform.localPosition);
 		Assert.InRange(State.Power, 88, 92);
 		Assert.True(State.Distance > 0);
 		Do("touch 5");
@@ -186,6 +191,14 @@ public class GameTests
 		Assert.Single(Log.ToString().Split('\n'), line => line.StartsWith("sound launch"));
 		Do("click GamePause", "click gotoMainMenu", "wait 1.5");
 		Assert.False(Music.isPlaying);
+		AudioSource fan = Get<AudioSource>("fanMusic");
+		NotificationCenter.DefaultCenter().PostNotification(null, "StartFanMusic");
+		Do("wait 1.5");
+		NotificationCenter.DefaultCenter().PostNotification(null, "StopFanMusic");
+		Do("wait 0.5");
+		NotificationCenter.DefaultCenter().PostNotification(null, "StartFanMusic");
+		Do("wait 1");
+		Assert.True(fan.isPlaying);
 		Do("click Option", "wait 0.5", "slide soundSlider 0.3", "slide musicSlider 0.4");
 		Assert.Equal(0.3f, Get<AudioSource>("soundFX1").volume);
 		Assert.Equal(0.4f, Music.volume);

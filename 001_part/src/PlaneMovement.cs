@@ -264,6 +264,8 @@ public class PlaneMovement : MonoBehaviour {
 													FadingElement=false;
 
 												}
+										// One held finger is enough; more fingers do not drain faster.
+										break;
 						
 								
 								} else {
@@ -648,7 +650,7 @@ public class PlaneMovement : MonoBehaviour {
 			
 			Vector2 velocity = myRigidBody2D.velocity;
 			velocity.y = 0.5f;
-
+			myRigidBody2D.velocity = velocity;
 			
 		}
 		if(collider.gameObject.tag=="Cloud")

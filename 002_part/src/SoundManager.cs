@@ -31,6 +31,10 @@ public class SoundManager : MonoBehaviour
 
 	private AudioSource soundFX1;
 
+	private System.Collections.IEnumerator backgroundFadeOut;
+
+	private System.Collections.IEnumerator fanFadeOut;
+
 	public float soundVolume;
 
 	public float musicVolume;
@@ -120,9 +124,12 @@ public class SoundManager : MonoBehaviour
 			NotificationCenter.DefaultCenter().AddObserver(this, "PickupSound");
 			NotificationCenter.DefaultCenter().AddObserver(this, "unMuteGameMusic");
 			NotificationCenter.DefaultCenter().AddObserver(this, "muteGameMusic");
-			// Music starts one second after the level loads.
+			// Music starts one second after the level loads, unless the level was left meanwhile.
 			yield return new UnityEngine.WaitForSeconds(1);
-			StartGameMusic();
+			if (Application.loadedLevelName == "scene")
+			{
+				StartGameMusic();
+			}
 		}
 		else
 		{
@@ -175,6 +182,11 @@ public class SoundManager : MonoBehaviour
 
 	public virtual void StartGameMusic()
 	{
+		// A fade-out still running from StopGameMusic would stop the new music when it ends.
+		if (backgroundFadeOut != null)
+		{
+			StopCoroutine(backgroundFadeOut);
+		}
 		currentbackgroundMusic = backgroundMusic;
 		backgroundMusic.loop = true;
 		backgroundMusic.mute = false;
@@ -213,11 +225,16 @@ public class SoundManager : MonoBehaviour
 
 	public virtual void StopGameMusic()
 	{
-		StartCoroutine(fadeOut(backgroundMusic, 1.0f, backgroundMusic.volume));
+		backgroundFadeOut = fadeOut(backgroundMusic, 1.0f, backgroundMusic.volume);
+		StartCoroutine(backgroundFadeOut);
 	}
 
 	public virtual void StartFanMusic()
 	{
+		if (fanFadeOut != null)
+		{
+			StopCoroutine(fanFadeOut);
+		}
 		fanMusic.loop = true;
 		fanMusic.mute = false;
 		fanMusic.volume = 0;
@@ -228,16 +245,18 @@ public class SoundManager : MonoBehaviour
 
 	public virtual void StopFanMusic()
 	{
-		StartCoroutine(fadeOut(fanMusic, 1.0f, fanMusic.volume));
+		fanFadeOut = fadeOut(fanMusic, 1.0f, fanMusic.volume);
+		StartCoroutine(fanFadeOut);
 	}
 
 	public virtual void PlayerLaunchSound()
 	{
 		Debug.Log("sound launch is player");
-		// A volume of zero or less plays nothing, so the clip is skipped altogether.
+		// A volume of zero or less plays nothing, so the clip is skipped altogether. The slider's
+		// volume is already on soundFX1, so the one-shots play at full scale.
 		if (!(soundVolume <= 0))
 		{
-			soundFX1.PlayOneShot(planeLaunchSoundFX, soundVolume);
+			soundFX1.PlayOneShot(planeLaunchSoundFX, 1);
 		}
 	}
 
@@ -245,7 +264,7 @@ public class SoundManager : MonoBehaviour
 	{
 		if (!(soundVolume <= 0))
 		{
-			soundFX1.PlayOneShot(explsionSoundFX, soundVolume);
+			soundFX1.PlayOneShot(explsionSoundFX, 1);
 		}
 	}
 
@@ -253,7 +272,7 @@ public class SoundManager : MonoBehaviour
 	{
 		if (!(soundVolume <= 0))
 		{
-			soundFX1.PlayOneShot(pickupSoundFX, soundVolume);
+			soundFX1.PlayOneShot(pickupSoundFX, 1);
 		}
 	}
 

@@ -185,9 +185,11 @@ public class UpgradeMenu : MonoBehaviour
 	private void decrease(){
 	
 		UIFilledSprite gauge = currentGuage.FindChild("Green").GetComponent<UIFilledSprite>();
+		// Green never drops below red: the saved points are already paid for.
+		UIFilledSprite saved = currentGuage.FindChild("Red").GetComponent<UIFilledSprite>();
 	//compute white pick ups
 		if(currentPickups == pickups1 && pickupWhiteValue < GameState.GetInstance().BasePickUpWhite){
-			if(gauge.fillAmount <=0)
+			if(Mathf.RoundToInt(gauge.fillAmount*100) <= Mathf.RoundToInt(saved.fillAmount*100))
 			return;
 			
 			gauge.fillAmount -= 0.01f;
@@ -195,7 +197,7 @@ public class UpgradeMenu : MonoBehaviour
 			UpdatePickUpData();
 		//compute brown picks ups	
 		}else if(currentPickups == pickups2 && pickupBrownValue < GameState.GetInstance().BasePickUpBrown){
-			if(gauge.fillAmount <=0)
+			if(Mathf.RoundToInt(gauge.fillAmount*100) <= Mathf.RoundToInt(saved.fillAmount*100))
 			return;
 			
 			gauge.fillAmount -= 0.01f;

@@ -8,11 +8,11 @@ public class planeEffect : MonoBehaviour {
 
 	public new virtual System.Collections.IEnumerator Start() {
 		finish = false;
+		// startPos is captured once, before BouncerPower's 0.6-second wait lets the object drift.
+		// Every later disable returns here.
+		startPos = transform.localPosition;
 		yield return new WaitForSeconds(1);
 		finish = true;
-		// startPos is captured once, after the first one-second wait. Every later disable returns
-		// here.
-		startPos = transform.localPosition;
 	}
 
 	public new virtual void OnEnable() {

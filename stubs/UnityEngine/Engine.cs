@@ -250,10 +250,12 @@ namespace UnityEngine
 			if (seconds != null) co.until = Time.time + seconds.seconds;
 		}
 
-		static void StopCoroutines(Behaviour owner)
+		static void StopCoroutines(Behaviour owner, IEnumerator routine = null)
 		{
-			foreach (Coroutine co in routines.Where(r => ReferenceEquals(r.owner, owner)).ToList()) { co.done = true; routines.Remove(co); }
+			foreach (Coroutine co in routines.Where(r => ReferenceEquals(r.owner, owner) && (routine == null || r.routine == routine)).ToList()) { co.done = true; routines.Remove(co); }
 		}
+
+		internal static void StopCoroutine(MonoBehaviour owner, IEnumerator routine) { if (routine != null) StopCoroutines(owner, routine); }
 	}
 
 	public class YieldInstruction { }

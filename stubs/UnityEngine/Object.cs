@@ -150,6 +150,7 @@ namespace UnityEngine
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
+		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutine(this, routine); }
 	}
 
 	public class Transform : Component
