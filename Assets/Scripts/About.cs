@@ -1,6 +1,4 @@
 using System;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [System.Serializable]
@@ -18,7 +16,7 @@ public class About : MonoBehaviour
 	{
 		// The notification name and the method it calls must stay spelled the same.
 		NotificationCenter.DefaultCenter().AddObserver(this, "altator");
-		versionValue.text = RuntimeServices.op_Addition("version ", version.ToString());
+		versionValue.text = "version " + version.ToString();
 	}
 
 	public virtual void altator()
@@ -130,26 +128,26 @@ public class Credits : MonoBehaviour
 						{
 							direct = Direct.Up;
 							stepCodeUp();
-							Debug.Log(RuntimeServices.op_Addition("up  ", codeState));
+							Debug.Log("up  " + codeState);
 						}
 						else
 						{
 							direct = Direct.Down;
 							stepCodeDown();
-							Debug.Log(RuntimeServices.op_Addition("down  ", codeState));
+							Debug.Log("down  " + codeState);
 						}
 					}
 					else if (!(deltaX <= 0))
 					{
 						direct = Direct.Right;
 						stepCodeRight();
-						Debug.Log(RuntimeServices.op_Addition("right  ", codeState));
+						Debug.Log("right  " + codeState);
 					}
 					else if (!(deltaX >= 0))
 					{
 						direct = Direct.Left;
 						stepCodeLeft();
-						Debug.Log(RuntimeServices.op_Addition("left  ", codeState));
+						Debug.Log("left  " + codeState);
 					}
 					// One swipe per touch: while the state is MovingCharacter, nothing is read
 					// until every finger lifts.

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [System.Serializable]
@@ -131,12 +129,12 @@ public class Error03Menu : MonoBehaviour
 		string[] parts = text.Split(new char[1] { "%"[0] });
 		for (int i = 0; i < parts.Length; i++)
 		{
-			Debug.Log(RuntimeServices.op_Addition("result : ", parts[i]));
+			Debug.Log("result : " + parts[i]);
 		}
 		text = parts[0];
-		text = RuntimeServices.op_Addition(text, value);
-		text = RuntimeServices.op_Addition(text, parts[1]);
-		Debug.Log(RuntimeServices.op_Addition("result : ", text));
+		text += value;
+		text += parts[1];
+		Debug.Log("result : " + text);
 		msgValue.text = text;
 	}
 

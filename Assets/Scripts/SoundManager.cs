@@ -1,9 +1,6 @@
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Lookup goes through GetInstance, which finds the scene's SoundManager once and throws if there
@@ -278,14 +275,14 @@ public class SoundManager : MonoBehaviour
 
 	public virtual void OnSoundSliderChange(float val)
 	{
-		Debug.Log(RuntimeServices.op_Addition("sound 2:", val));
+		Debug.Log("sound 2:" + val);
 		soundVolume = val;
 		soundFX1.volume = soundVolume;
 	}
 
 	public virtual void OnMusicSliderChange(float val)
 	{
-		Debug.Log(RuntimeServices.op_Addition("music 2:", val));
+		Debug.Log("music 2:" + val);
 		musicVolume = val;
 		// Only the background source changes; the fan source keeps its own volume.
 		backgroundMusic.volume = musicVolume;
