@@ -38,7 +38,7 @@ public class FadingInOut : MonoBehaviour
 	public virtual void Start()
 	{
 		// The object must carry a Camera; the fade only changes that camera's background colour.
-		myCamera = ((Component)this).camera;
+		myCamera = camera;
 		SetState(defaultState);
 	}
 
@@ -71,7 +71,7 @@ public class FadingInOut : MonoBehaviour
 				fadeFromBlack_Time = -1;
 				if (isDestroy)
 				{
-					Destroy((FadingInOut)((Component)this).GetComponent(typeof(FadingInOut)));
+					Destroy(GetComponent(typeof(FadingInOut)));
 				}
 				else
 				{
@@ -92,7 +92,7 @@ public class FadingInOut : MonoBehaviour
 				fadeToBlack_Time = -1;
 				if (isDestroy)
 				{
-					Destroy((FadingInOut)((Component)this).GetComponent(typeof(FadingInOut)));
+					Destroy(GetComponent(typeof(FadingInOut)));
 				}
 				else
 				{

@@ -37,8 +37,8 @@ public class GameGui : MonoBehaviour {
     tempTimeScale = Time.timeScale;
     // Each Find or tag lookup must hit a scene object, or the later dereference throws during
     // Update.
-    anchor = GameObject.FindGameObjectWithTag("GUI_Anchor") as GameObject;
-    pauseBtn = GameObject.FindGameObjectWithTag("pauseBtn") as GameObject;
+    anchor = GameObject.FindGameObjectWithTag("GUI_Anchor");
+    pauseBtn = GameObject.FindGameObjectWithTag("pauseBtn");
     meterTxt = GameObject.Find("meterValue").GetComponent(typeof(UILabel)) as UILabel;
     magnetSlider = GameObject.Find("powerup1").GetComponent(typeof(UISlider)) as UISlider;
     TwoX_Slider = GameObject.Find("powerup2").GetComponent(typeof(UISlider)) as UISlider;

@@ -131,7 +131,7 @@ public class MenuGui : MonoBehaviour
 	public virtual System.Collections.IEnumerator SetConfirm(int newState)
 	{
 		confirmState = newState;
-		if( (bool)currentConfirm) UnityEngine.Object.Destroy(currentConfirm);
+		if (currentConfirm) UnityEngine.Object.Destroy(currentConfirm);
 		switch (newState) {
 		default:
 			
@@ -157,7 +157,7 @@ public class MenuGui : MonoBehaviour
 		}
 		// The new pop-up is turned off for one frame and then on again before it is pushed to z =
 		// -5, so it sits in front of the open panel.
-		if ((bool)currentConfirm) {
+		if (currentConfirm) {
 			currentConfirm.active = false;
 			yield return null;
 			currentConfirm.active = true;
@@ -187,14 +187,14 @@ public class MenuGui : MonoBehaviour
 	/// </summary>
 	public virtual void ResetUpgrades()
 	{
-		if ((UnityEngine.Object) currentConfirm == (UnityEngine.Object)null) {
+		if (currentConfirm == null) {
 			StartCoroutine_Auto(SetConfirm(RESET_UPGRADES));
 		}
 	}
 
 	public virtual void ReedemMessage()
 	{
-		if ((UnityEngine.Object) currentConfirm == (UnityEngine.Object)null) {
+		if (currentConfirm == null) {
 			StartCoroutine_Auto(SetConfirm(REDEEM_MESSAGE));
 		}
 	}
@@ -202,7 +202,7 @@ public class MenuGui : MonoBehaviour
 	public virtual void SuccessMessage()
 	{
 		Debug.Log("success Message");
-		if ((UnityEngine.Object) currentConfirm == (UnityEngine.Object)null) {
+		if (currentConfirm == null) {
 			StartCoroutine_Auto(SetConfirm(SUCCESS_MESSAGE));
 		}
 	}
@@ -210,7 +210,7 @@ public class MenuGui : MonoBehaviour
 	public virtual void Error01Message()
 	{
 		Debug.Log("error 1 Message");
-		if ((UnityEngine.Object) currentConfirm == (UnityEngine.Object)null) {
+		if (currentConfirm == null) {
 			StartCoroutine_Auto(SetConfirm(ERROR01_MESSAGE));
 		}
 	}
@@ -223,7 +223,7 @@ public class MenuGui : MonoBehaviour
 	{
 		Debug.Log("error 2 Message");
 		yield return new WaitForSeconds(0.5f);
-		if ((UnityEngine.Object) currentConfirm == (UnityEngine.Object)null) {
+		if (currentConfirm == null) {
 			StartCoroutine_Auto(SetConfirm(ERROR02_MESSAGE));
 		}
 	}
@@ -231,7 +231,7 @@ public class MenuGui : MonoBehaviour
 	public virtual void Error03Message()
 	{
 		Debug.Log("error 3 Message");
-		if ((UnityEngine.Object) currentConfirm == (UnityEngine.Object)null) {
+		if (currentConfirm == null) {
 			StartCoroutine_Auto(SetConfirm(ERROR03_MESSAGE));
 		}
 	}
@@ -265,13 +265,13 @@ public class MenuGui : MonoBehaviour
 		if (newState == MAIN_MENU) {			
 			StartCoroutine_Auto(setActiveButtons(true));
 			yield return null;
-			if ((bool)currentPanel) {
+			if (currentPanel) {
 				UnityEngine.Object.Destroy(currentPanel);
 			}
 			currentPanel = null;
 			
 		} else {
-			if ((bool)currentPanel) {
+			if (currentPanel) {
 				UnityEngine.Object.Destroy(currentPanel);
 			}
 			int num = newState;
@@ -302,7 +302,7 @@ public class MenuGui : MonoBehaviour
 	/// </summary>
 	public virtual System.Collections.IEnumerator Exit()
 	{
-		if ((UnityEngine.Object) currentPanel == (UnityEngine.Object)null) {
+		if (currentPanel == null) {
 			yield return null;
 			StartCoroutine_Auto(SetState(EXIT));
 		}
@@ -310,7 +310,7 @@ public class MenuGui : MonoBehaviour
 
 	public virtual System.Collections.IEnumerator Option()
 	{
-		if ((UnityEngine.Object) currentPanel == (UnityEngine.Object)null) {
+		if (currentPanel == null) {
 			yield return new WaitForSeconds(0.4f);
 			StartCoroutine_Auto(SetState(OPTION));
 		}
@@ -318,7 +318,7 @@ public class MenuGui : MonoBehaviour
 
 	public virtual System.Collections.IEnumerator Play()
 	{
-		if ((UnityEngine.Object) currentPanel == (UnityEngine.Object)null) {
+		if (currentPanel == null) {
 			yield return null;
 			StartCoroutine_Auto(SetState(PLAY));
 		}
@@ -329,13 +329,13 @@ public class MenuGui : MonoBehaviour
 	/// </summary>
 	public virtual void Retry()
 	{
-		if ((UnityEngine.Object) currentPanel == (UnityEngine.Object)null) {			StartCoroutine_Auto(SetState(PLAY));
+		if (currentPanel == null) {			StartCoroutine_Auto(SetState(PLAY));
 		}
 	}
 
 	public virtual System.Collections.IEnumerator About()
 	{
-		if ((UnityEngine.Object) currentPanel == (UnityEngine.Object)null) {
+		if (currentPanel == null) {
 			yield return new WaitForSeconds(0.4f);
 			StartCoroutine_Auto(SetState(ABOUT));
 		}

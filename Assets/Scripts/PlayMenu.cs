@@ -81,7 +81,7 @@ public class PlayMenu : MonoBehaviour
 
 	public virtual void CheckElements()
 	{
-		if (!(bool)upgradeMenu) {
+		if (!upgradeMenu) {
 			throw new System.ArgumentException("upgrade menu effect was set incorrectly");
 		}
 	}
@@ -118,7 +118,7 @@ public class PlayMenu : MonoBehaviour
 	public virtual void SetState(int newState)
 	{
 		UpdatePickUpData();
-		if ((bool)currentPanel) {
+		if (currentPanel) {
 			currentPanel.SetActiveRecursively(false);
 		}
 		int num = newState;
@@ -153,7 +153,7 @@ public class PlayMenu : MonoBehaviour
 
 	public virtual void OnDestroy()
 	{
-		if ((bool)currentPanel) {
+		if (currentPanel) {
 			UnityEngine.Object.Destroy(currentPanel);
 		}
 	}
@@ -211,7 +211,7 @@ public class PlayMenu : MonoBehaviour
 	public virtual System.Collections.IEnumerator BaseMenu()
 	{
 		yield return null;
-		if ((UnityEngine.Object) currentPanel == (UnityEngine.Object)baseMenu) {
+		if (currentPanel == baseMenu) {
 			NotificationCenter.DefaultCenter().PostNotification(this, "MainMenu");
 		} else {
 			SetState(BASE_MENU);

@@ -53,10 +53,10 @@ public class SoundManager : MonoBehaviour
 	{
 		// Unity's bool conversion is false for a destroyed object, so a stale reference triggers a
 		// fresh search.
-		if (!(bool)instance)
+		if (!instance)
 		{
 			instance = (SoundManager)UnityEngine.Object.FindObjectOfType(typeof(SoundManager));
-			if (!(bool)instance)
+			if (!instance)
 			{
 				throw new System.ArgumentException("SoundManager does not exist");
 			}
@@ -71,33 +71,33 @@ public class SoundManager : MonoBehaviour
 	public virtual void Awake()
 	{
 		GameObject gameObject = null;
-		gameObject = ((Component)transform.FindChild("backgroundMusic")).gameObject;
-		if (gameObject == (UnityEngine.Object)null)
+		gameObject = transform.FindChild("backgroundMusic").gameObject;
+		if (gameObject == null)
 		{
 			throw new System.ArgumentException("backgroundMusic was set incorrectly");
 		}
 		backgroundMusic = (AudioSource)gameObject.GetComponent(typeof(AudioSource));
-		if (backgroundMusic == (UnityEngine.Object)null)
+		if (backgroundMusic == null)
 		{
 			throw new System.ArgumentException("backgroundMusic was set incorrectly");
 		}
-		gameObject = ((Component)transform.FindChild("soundFX1")).gameObject;
-		if (gameObject == (UnityEngine.Object)null)
+		gameObject = transform.FindChild("soundFX1").gameObject;
+		if (gameObject == null)
 		{
 			throw new System.ArgumentException("soundFX1 was set incorrectly");
 		}
 		soundFX1 = (AudioSource)gameObject.GetComponent(typeof(AudioSource));
-		if (soundFX1 == (UnityEngine.Object)null)
+		if (soundFX1 == null)
 		{
 			throw new System.ArgumentException("soundFX1 was set incorrectly");
 		}
-		gameObject = ((Component)transform.FindChild("fanMusic")).gameObject;
-		if (gameObject == (UnityEngine.Object)null)
+		gameObject = transform.FindChild("fanMusic").gameObject;
+		if (gameObject == null)
 		{
 			throw new System.ArgumentException("fanMusic was set incorrectly");
 		}
 		fanMusic = (AudioSource)gameObject.GetComponent(typeof(AudioSource));
-		if (fanMusic == (UnityEngine.Object)null)
+		if (fanMusic == null)
 		{
 			throw new System.ArgumentException("fanMusic was set incorrectly");
 		}
@@ -196,7 +196,7 @@ public class SoundManager : MonoBehaviour
 
 	public virtual void muteGameMusic()
 	{
-		if ((bool)backgroundMusic)
+		if (backgroundMusic)
 		{
 			backgroundMusic.mute = true;
 		}
@@ -204,7 +204,7 @@ public class SoundManager : MonoBehaviour
 
 	public virtual void unMuteGameMusic()
 	{
-		if ((bool)backgroundMusic)
+		if (backgroundMusic)
 		{
 			backgroundMusic.mute = false;
 		}

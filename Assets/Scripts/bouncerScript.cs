@@ -9,7 +9,7 @@ public class bouncerScript : MonoBehaviour {
 
 	public bouncerScript () { this.up = new Vector3(0, 0.2f, 0); }
 
-	public new virtual void Start() {
+	public virtual void Start() {
 		myTransform = transform;
 	}
 

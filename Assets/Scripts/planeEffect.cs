@@ -6,7 +6,7 @@ public class planeEffect : MonoBehaviour {
 	public bool finish;
 	public Vector3 startPos;
 
-	public new virtual System.Collections.IEnumerator Start() {
+	public virtual System.Collections.IEnumerator Start() {
 		finish = false;
 		// startPos is captured once, before BouncerPower's 0.6-second wait lets the object drift.
 		// Every later disable returns here.
@@ -15,12 +15,12 @@ public class planeEffect : MonoBehaviour {
 		finish = true;
 	}
 
-	public new virtual void OnEnable() {
+	public virtual void OnEnable() {
 		finish = false;
 		StartCoroutine(BouncerPower());
 	}
 
-	public new virtual void Update() {
+	public virtual void Update() {
 		if (finish) {
 			// While finish is set, the object drifts 10 units per second left and 1 down.
 			float x = transform.position.x - Time.deltaTime * 10;
