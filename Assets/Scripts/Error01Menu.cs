@@ -126,7 +126,7 @@ public class Error03Menu : MonoBehaviour
 		// The text is split on '%'. The result is the part before the sign, then the number, then
 		// the rest. For example, "Available in %s hours" with 5 gives "Available in 5s hours",
 		// because the s stays. Text with no '%' throws at parts[1].
-		string[] parts = text.Split(new char[1] { "%"[0] });
+		string[] parts = text.Split('%');
 		for (int i = 0; i < parts.Length; i++)
 		{
 			Debug.Log("result : " + parts[i]);

@@ -45,12 +45,11 @@ public class FadingInOut : MonoBehaviour
 	public virtual void SetState(FadingState state)
 	{
 		fadingState = state;
-		FadingState newState = state;
-		if (newState == FadingState.fadeFromBlack)
+		if (state == FadingState.fadeFromBlack)
 		{
 			fadeFromBlack_Time = Time.time;
 		}
-		else if (newState == FadingState.fadeToBlack)
+		else if (state == FadingState.fadeToBlack)
 		{
 			fadeToBlack_Time = Time.time;
 		}

@@ -78,11 +78,10 @@ public class GameOption : MonoBehaviour {
   }
 
   public void SaveLanguage() {
-    string currentLanguage1 = Localization.instance.currentLanguage;
     // A language name not listed below saves 0.
     int saveLanguage = 0;
 
-    switch(currentLanguage1) {
+    switch(Localization.instance.currentLanguage) {
       case "English":
         saveLanguage = 1;
         break;

@@ -161,11 +161,9 @@ public class MenuGui : MonoBehaviour
 			currentConfirm.active = false;
 			yield return null;
 			currentConfirm.active = true;
-			int num = -5;
 			Vector3 localPosition = currentConfirm.transform.localPosition;
-			Vector3 vector3 = localPosition;
-			vector3.z = num;
-			currentConfirm.transform.localPosition = vector3;
+			localPosition.z = -5;
+			currentConfirm.transform.localPosition = localPosition;
 			
 		}
 	}
@@ -274,17 +272,16 @@ public class MenuGui : MonoBehaviour
 			if (currentPanel) {
 				UnityEngine.Object.Destroy(currentPanel);
 			}
-			int num = newState;
-			if (num == ABOUT) {
+			if (newState == ABOUT) {
 				currentPanel = NGUITools.AddChild(anchor, about);
 				StartCoroutine_Auto(setActiveButtons(false));
-			} else if (num == PLAY) {
+			} else if (newState == PLAY) {
 				currentPanel = NGUITools.AddChild(anchor, play);
 				StartCoroutine_Auto(setActiveButtons(false));
-			} else if (num == OPTION) {
+			} else if (newState == OPTION) {
 				currentPanel = NGUITools.AddChild(anchor, option);
 				StartCoroutine_Auto(setActiveButtons(false));
-			} else if (num == EXIT) {
+			} else if (newState == EXIT) {
 				currentPanel = NGUITools.AddChild(anchor, exit);
 				StartCoroutine_Auto(setActiveButtons(false));
 			}

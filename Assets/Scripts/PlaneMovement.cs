@@ -365,7 +365,6 @@ public class PlaneMovement : MonoBehaviour {
 	
 	IEnumerator  BlinkHide()
 	{
-		float i=5;
 			yield return new WaitForSeconds(0.2f);
 			animator.SetTrigger ("Hide");	
 			yield return new WaitForSeconds(0.2f);
@@ -827,7 +826,7 @@ public class PlaneMovement : MonoBehaviour {
 				deathCooldown = 0.5f;
 				GameState.GetInstance ().state = GameState.State.DeathCooldown;
 				NotificationCenter.DefaultCenter().PostNotification(this, "ExplsionSound");
-				GameObject newfire=Instantiate(fire,transform.position,Quaternion.identity) as GameObject;
+				Instantiate(fire,transform.position,Quaternion.identity);
 				PausePlane = false;
 				Collide.enabled=false;
 				transform.GetChild (0).gameObject.SetActive(false);
@@ -881,7 +880,7 @@ public class PlaneMovement : MonoBehaviour {
 	IEnumerator resetPlane2()
 	{
 		NotificationCenter.DefaultCenter().PostNotification(this, "ExplsionSound");
-		GameObject newfire=Instantiate(fire,transform.position,Quaternion.identity) as GameObject;
+		Instantiate(fire,transform.position,Quaternion.identity);
 		Collide.enabled=false;
 		GameState.GetInstance().cameraFollow = false;
 		Plane.renderer.material=OriginalMaterial;

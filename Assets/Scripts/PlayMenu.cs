@@ -121,25 +121,24 @@ public class PlayMenu : MonoBehaviour
 		if (currentPanel) {
 			currentPanel.SetActiveRecursively(false);
 		}
-		int num = newState;
-		if (num == BASE_MENU) {
+		if (newState == BASE_MENU) {
 			upgradeBtn.setKey("upgrade");
 			upgradeBtn2.setKey("upgrade");
 			currentPanel = baseMenu;
 			sharedMenu.SetActiveRecursively(true);
 			currentPanel.SetActiveRecursively(true);
 			CheckTutorialBtn();
-		} else if (num == UPGRADE) {
+		} else if (newState == UPGRADE) {
 			upgradeBtn.setKey("confirm");
 			upgradeBtn2.setKey("confirm");
 			currentPanel = upgradeMenu;
 			sharedMenu.SetActiveRecursively(true);
 			currentPanel.SetActiveRecursively(true);
-		} else if (num == REDEEM) {
+		} else if (newState == REDEEM) {
 			currentPanel = redeemMenu;
 			sharedMenu.SetActiveRecursively(false);
 			currentPanel.SetActiveRecursively(true);
-		} else if (num == ALERT) {
+		} else if (newState == ALERT) {
 			currentPanel = alertMenu;
 			sharedMenu.SetActiveRecursively(false);
 			currentPanel.SetActiveRecursively(true);

@@ -27,20 +27,19 @@ public class RedeemMessage : MonoBehaviour
 	/// </summary>
 	private void ParseResult()
 	{
-		string[] array = msgValue.text.Split(("%")[0]);
+		string[] array = msgValue.text.Split('%');
 		int i = 0;
 		while (i < array.Length) {
 			Debug.Log("result : " + array[i]);
 			i++;
 		}
-		string empty = null;
-		empty = array[0];
-		empty += GameState.GetInstance().productType;
-		empty += array[1];
-		empty += GameState.GetInstance().phoneNumber;
-		empty += array[2];
-		Debug.Log("result : " + empty);
-		msgValue.text = empty;
+		string text = array[0];
+		text += GameState.GetInstance().productType;
+		text += array[1];
+		text += GameState.GetInstance().phoneNumber;
+		text += array[2];
+		Debug.Log("result : " + text);
+		msgValue.text = text;
 	}
 
 	public virtual void Main()

@@ -70,33 +70,32 @@ public class SoundManager : MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		GameObject gameObject = null;
-		gameObject = transform.FindChild("backgroundMusic").gameObject;
-		if (gameObject == null)
+		GameObject child = transform.FindChild("backgroundMusic").gameObject;
+		if (child == null)
 		{
 			throw new System.ArgumentException("backgroundMusic was set incorrectly");
 		}
-		backgroundMusic = (AudioSource)gameObject.GetComponent(typeof(AudioSource));
+		backgroundMusic = (AudioSource)child.GetComponent(typeof(AudioSource));
 		if (backgroundMusic == null)
 		{
 			throw new System.ArgumentException("backgroundMusic was set incorrectly");
 		}
-		gameObject = transform.FindChild("soundFX1").gameObject;
-		if (gameObject == null)
+		child = transform.FindChild("soundFX1").gameObject;
+		if (child == null)
 		{
 			throw new System.ArgumentException("soundFX1 was set incorrectly");
 		}
-		soundFX1 = (AudioSource)gameObject.GetComponent(typeof(AudioSource));
+		soundFX1 = (AudioSource)child.GetComponent(typeof(AudioSource));
 		if (soundFX1 == null)
 		{
 			throw new System.ArgumentException("soundFX1 was set incorrectly");
 		}
-		gameObject = transform.FindChild("fanMusic").gameObject;
-		if (gameObject == null)
+		child = transform.FindChild("fanMusic").gameObject;
+		if (child == null)
 		{
 			throw new System.ArgumentException("fanMusic was set incorrectly");
 		}
-		fanMusic = (AudioSource)gameObject.GetComponent(typeof(AudioSource));
+		fanMusic = (AudioSource)child.GetComponent(typeof(AudioSource));
 		if (fanMusic == null)
 		{
 			throw new System.ArgumentException("fanMusic was set incorrectly");

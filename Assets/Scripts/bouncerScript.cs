@@ -18,27 +18,16 @@ public class bouncerScript : MonoBehaviour {
 	/// value. Start must run first.
 	/// </summary>
 	public virtual System.Collections.IEnumerator Bigger() {
-		{
-			float _tmp0 = 1.4f;
-			{
-				Vector3 _tmp1 = myTransform.localScale;
-				{
-					float _tmp2 = _tmp0;
-					_tmp1.y = _tmp2;
-					Vector3 _tmp3 = _tmp1;
-					myTransform.localScale = _tmp3;
-				}
-			}
-		}
+		Vector3 scale = myTransform.localScale;
+		scale.y = 1.4f;
+		myTransform.localScale = scale;
 		if (bouncerEffect) {
 			// The effect appears 0.2 units above the pad's pivot.
 			Instantiate(bouncerEffect, myTransform.position + up, Quaternion.identity);
 		}
 		yield return new WaitForSeconds(0.3f);
-		float _tmp4 = 1.0f;
-		Vector3 _tmp5 = myTransform.localScale;
-		_tmp5.y = _tmp4;
-		Vector3 _tmp6 = _tmp5;
-		myTransform.localScale = _tmp6;
+		scale = myTransform.localScale;
+		scale.y = 1.0f;
+		myTransform.localScale = scale;
 	}
 }

@@ -23,14 +23,10 @@ public class planeEffect : MonoBehaviour {
 	public virtual void Update() {
 		if (finish) {
 			// While finish is set, the object drifts 10 units per second left and 1 down.
-			float x = transform.position.x - Time.deltaTime * 10;
-			Vector3 _tmp0 = transform.position;
-			_tmp0.x = x;
-			transform.position = _tmp0;
-			float y = transform.position.y - Time.deltaTime * 1;
-			Vector3 _tmp1 = transform.position;
-			_tmp1.y = y;
-			transform.position = _tmp1;
+			Vector3 position = transform.position;
+			position.x -= Time.deltaTime * 10;
+			position.y -= Time.deltaTime;
+			transform.position = position;
 			StartCoroutine(disable());
 		}
 	}
