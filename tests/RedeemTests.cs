@@ -59,7 +59,7 @@ public class RedeemTests
 		Redeem(Server, "380500000003");
 		Assert.True(Obj("Error01Popup(Clone)"));
 		Assert.Equal(40, PlayerPrefs.GetInt("BasePickUpBrown", 0));
-		State.currentLanguage = 2;
+		State.currentLanguage = Language.Russian;
 		Do("click GotoMenu2", "wait 0.1", "click SubscribeLife");
 		Assert.Null(Obj("GotoMenu2"));
 		Assert.Contains("web view opens http://www.operator.example/ru/tariff/", Log.ToString());
@@ -77,7 +77,7 @@ public class RedeemTests
 	public void TheSuccessPopUpSavesTheNumberAndOpensTheRingtonePageByLanguage()
 	{
 		Redeem(Server, "380730000005");
-		State.currentLanguage = 3;
+		State.currentLanguage = Language.Ukrainian;
 		Do("click GotoMenu2", "wait 0.1", "click Meloring");
 		Assert.Equal("380730000005", PlayerPrefs.GetString("phoneNumber", ""));
 		Assert.Contains("web view opens https://www.mobile-operator.example/tones/uk/", Log.ToString());

@@ -43,8 +43,8 @@ public class Error01Menu : MonoBehaviour
 
 	public virtual void SubscribeLife()
 	{
-		// Language index 2 opens the ru page; every other language opens the uk page.
-		if (GameState.GetInstance().currentLanguage == 2)
+		// Russian opens the ru page; every other language opens the uk page.
+		if (GameState.GetInstance().currentLanguage == Language.Russian)
 		{
 			EtceteraAndroid.showWebView("http://www.operator.example/ru/tariff/?utm_source=app&utm_medium=game&utm_campaign=game");
 		}

@@ -9,13 +9,10 @@ public class GameGui : MonoBehaviour {
   public GameObject restartPanel;
   GameObject currentPanel;
  
-  /// <summary>
-  /// These values match the case labels in SetState, so a change here must be made there too.
-  /// </summary>
-  int INTRO = 0;
-  int PLAYING = 1;
-  int PAUSE = 2;
-  int END = 3;
+  const int INTRO = 0;
+  const int PLAYING = 1;
+  const int PAUSE = 2;
+  const int END = 3;
   public int state;
 
   GameObject anchor;
@@ -231,16 +228,16 @@ public class GameGui : MonoBehaviour {
       DestroyObject(currentPanel);
 
     switch(newState) {
-      case 0:
+      case INTRO:
         SetActiveChildren(pauseBtn, false);
         break;
       
-      case 1:
+      case PLAYING:
         SetActiveChildren(pauseBtn, true);
         (pauseBtn.GetComponent(typeof(UIButtonOffset )) as UIButtonOffset ).gotoUp();
         break;
       
-      case 2:
+      case PAUSE:
         SetActiveChildren(pauseBtn, false);
         Darklayer.active = true;
         currentPanel = NGUITools.AddChild(anchor, pausePanel); 
@@ -253,7 +250,7 @@ public class GameGui : MonoBehaviour {
         GameState.GetInstance().state = GameState.State.PAUSE;
         break;
  
-      case 3:
+      case END:
         currentPanel = NGUITools.AddChild(anchor, endPanel); 
         break;
       

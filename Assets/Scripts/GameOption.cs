@@ -83,13 +83,13 @@ public class GameOption : MonoBehaviour {
 
     switch(Localization.instance.currentLanguage) {
       case "English":
-        saveLanguage = 1;
+        saveLanguage = en;
         break;
       case "Russian":
-        saveLanguage = 2;
+        saveLanguage = ru;
         break;
       case "Ukrainian":
-        saveLanguage = 3;
+        saveLanguage = uk;
         break;
     }
     Debug.Log("save current Language");

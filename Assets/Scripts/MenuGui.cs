@@ -114,13 +114,13 @@ public class MenuGui : MonoBehaviour
 	/// Hiding the menu buttons waits one frame first, so the tap that opened a panel finishes
 	/// before its button goes away. Showing them happens at once.
 	/// </summary>
-	public virtual System.Collections.IEnumerator setActiveButtons(bool @bool)
+	public virtual System.Collections.IEnumerator setActiveButtons(bool visible)
 	{
-		if (!@bool) {
+		if (!visible) {
 			yield return null;
 		}
         for (int i=0;i<MenuButtons.Length;i++) {
-            MenuButtons[i].active = @bool;
+            MenuButtons[i].active = visible;
         }
 	}
 

@@ -351,7 +351,7 @@ public class PlaneMovement : MonoBehaviour {
 		}
 	}
 	
-	void MyMethod()
+	void DisablePlane()
 	{
 		transform.GetChild (0).gameObject.SetActive(false);
 		transform.GetChild (1).gameObject.SetActive(false);
@@ -511,8 +511,8 @@ public class PlaneMovement : MonoBehaviour {
 		int i=0;
 		while (i <5) {
 			NotificationCenter.DefaultCenter().PostNotification(this, "PickupSound");
-			GameObject newwhite=Instantiate(brownPickUp,pos,Quaternion.identity) as GameObject;
-			newwhite.SendMessage("PickUpTakenBrown");
+			GameObject newBrown=Instantiate(brownPickUp,pos,Quaternion.identity) as GameObject;
+			newBrown.SendMessage("PickUpTakenBrown");
 			yield return new WaitForSeconds(0.02f);
 			i++;
 		}
@@ -761,7 +761,7 @@ public class PlaneMovement : MonoBehaviour {
 			else
 			{
 						GameState.GetInstance().state = GameState.State.DeathCooldown;
-						MyMethod();	
+						DisablePlane();	
 			}		
 		
 		}
